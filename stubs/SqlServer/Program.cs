@@ -18,6 +18,7 @@ Console.WriteLine($"SQL Server 替身：127.0.0.1:{port} -> PostgreSQL 127.0.0.1
 while (true)
 {
     TcpClient client = await listener.AcceptTcpClientAsync();
+    client.NoDelay = true;
     _ = Serve(client);
 }
 
