@@ -158,9 +158,8 @@ async Task Run(MemoryStream w, string db, string sql)
     {
         // ERROR，然后 DONE 状态 0x02
         byte[] text = Encoding.Unicode.GetBytes(e.Message);
-        byte[] server = Encoding.Unicode.GetBytes("SqlServer");
         w.WriteByte(0xAA);
-        w.Write(BitConverter.GetBytes((ushort)(4 + 1 + 1 + 2 + text.Length + 1 + server.Length + 1 + 4)));
+        w.Write(BitConverter.GetBytes((ushort)(4 + 1 + 1 + 2 + text.Length + 1 + 2 * "SqlServer".Length + 1 + 4)));
         w.Write(BitConverter.GetBytes(50000));
         w.Write([1, 16]);
         w.Write(BitConverter.GetBytes((ushort)(text.Length / 2)));
