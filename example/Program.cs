@@ -4,7 +4,7 @@ using System.Data;
 using 计件工资.DAL;
 using 计件工资.Model;
 
-DBHelp.Sqllianjie = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("JJGZ_SQLPORT") ?? "14330") + ";Initial Catalog=jjgz;User ID=sa;Password=jjgz;Pooling=false";
+DBHelp.Sqllianjie = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("JJGZ_SQLPORT") ?? "14330") + ";Initial Catalog=jjgz;User ID=sa;Password=jjgz";
 DBHelp.Accesslianjie = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=jjgz.mdb";
 shujuguanli.DataProvider = args.Length > 0 ? args[0] : "0";
 shujuguanli sj = new shujuguanli();

@@ -47,12 +47,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -68,12 +70,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -89,12 +93,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -110,6 +116,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{1} 23:59:59#", DateText(sj1), DateText(sj2));
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
@@ -117,6 +124,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{1} 23:59:59'", DateText(sj1), DateText(sj2));
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -132,12 +140,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -153,12 +163,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -173,7 +185,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -182,7 +194,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -200,12 +212,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -220,12 +234,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -240,7 +256,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -249,7 +265,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -267,12 +283,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -289,12 +307,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -310,12 +330,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -332,12 +354,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -352,7 +376,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -361,7 +385,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -378,7 +402,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -387,7 +411,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -405,12 +429,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -426,12 +452,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -446,12 +474,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -466,7 +496,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -475,7 +505,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -492,7 +522,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -501,7 +531,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -519,12 +549,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -540,12 +572,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -561,12 +595,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -582,12 +618,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -603,12 +641,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -624,12 +664,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -645,12 +687,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -666,6 +710,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{0} 23:59:59# and ygid={1} order by jjgz.id desc", System.DateTime.Now.ToShortDateString(), Number(ygid));
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
@@ -673,6 +718,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{0} 23:59:59' and ygid={1} order by jjgz.id desc", System.DateTime.Now.ToShortDateString(), Number(ygid));
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -688,6 +734,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{0} 23:59:59# and gxid={1} order by jjgz.id desc", System.DateTime.Now.ToShortDateString(), Number(gxid));
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
@@ -695,6 +742,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{0} 23:59:59' and gxid={1} order by jjgz.id desc", System.DateTime.Now.ToShortDateString(), Number(gxid));
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -710,7 +758,7 @@ namespace 计件工资.DAL
             {
                 sql = string.Format("select sum(je) as zgz from jijiangongzi where scrq>=#{0}# and scrq<=#{1}#", DateText(rq1), DateText(rq2));
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return odr["zgz"].ToString();
@@ -720,7 +768,7 @@ namespace 计件工资.DAL
             {
                 sql = string.Format("select sum(je) as zgz from jijiangongzi where scrq>='{0}' and scrq<='{1}'", DateText(rq1), DateText(rq2));
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return sdr["zgz"].ToString();
@@ -738,6 +786,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select SUM(je) as gz,jjgz.ygid ,y.xm from jijiangongzi as jjgz,yuangong as y where jjgz.ygid =y.id and jjgz.scrq>=#{0}# and jjgz.scrq<=#{1}# group by jjgz.ygid,y.xm", DateText(rq1), DateText(rq2));
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
@@ -745,6 +794,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select SUM(je) as gz,jjgz.ygid ,y.xm from jijiangongzi as jjgz,yuangong as y where jjgz.ygid =y.id and jjgz.scrq>='{0}' and jjgz.scrq<='{1}' group by jjgz.ygid,y.xm", DateText(rq1), DateText(rq2));
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -760,6 +810,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,c.mc as cpmc,g.mc as gxmc,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{1} 23:59:59# and jjgz.ygid={2}", DateText(sj1), DateText(sj2), Number(ygid));
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
@@ -767,6 +818,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,c.mc as cpmc,g.mc as gxmc,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{1} 23:59:59' and jjgz.ygid={2}", DateText(sj1), DateText(sj2), Number(ygid));
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -781,7 +833,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -790,7 +842,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -807,12 +859,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -827,7 +881,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -836,7 +890,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -853,7 +907,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -862,7 +916,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -879,7 +933,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -888,7 +942,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -905,7 +959,7 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
-                OleDbDataReader odr = odc.ExecuteReader();
+                using OleDbDataReader odr = odc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (odr.Read())
                 {
                     return 1;
@@ -914,7 +968,7 @@ namespace 计件工资.DAL
             if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
-                SqlDataReader sdr = sc.ExecuteReader();
+                using SqlDataReader sdr = sc.ExecuteReader(CommandBehavior.CloseConnection);
                 if (sdr.Read())
                 {
                     return 1;
@@ -931,12 +985,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -951,12 +1007,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -971,12 +1029,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }
@@ -992,12 +1052,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1013,12 +1075,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1034,12 +1098,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1055,12 +1121,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1076,12 +1144,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1097,12 +1167,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1118,12 +1190,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1139,12 +1213,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1160,12 +1236,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
             else if (DataProvider == "0")
             {
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1181,6 +1259,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{1} 23:59:59# and c.bm='{2}'", DateText(sj1), DateText(sj2), Text(cpbh));
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
@@ -1188,6 +1267,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{1} 23:59:59' and c.bm='{2}'", DateText(sj1), DateText(sj2), Text(cpbh));
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1203,6 +1283,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{1} 23:59:59# and g.bm='{2}'", DateText(sj1), DateText(sj2), Text(cpbh));
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
@@ -1210,6 +1291,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{1} 23:59:59' and g.bm='{2}'", DateText(sj1), DateText(sj2), Text(cpbh));
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1225,6 +1307,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{1} 23:59:59# and y.bm='{2}'", DateText(sj1), DateText(sj2), Text(cpbh));
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
+                using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
                 return ds;
             }
@@ -1232,6 +1315,7 @@ namespace 计件工资.DAL
             {
                 string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{1} 23:59:59' and y.bm='{2}'", DateText(sj1), DateText(sj2), Text(cpbh));
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
+                using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
                 return ds;
             }
@@ -1246,12 +1330,14 @@ namespace 计件工资.DAL
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
+                using OleDbConnection con = odc.Connection;
                 int i = odc.ExecuteNonQuery();
                 return i;
             }
             else if (DataProvider == "0")
             {
                 SqlCommand sc = new SqlCommand(sql, DBHelp.Con());
+                using SqlConnection con = sc.Connection;
                 int i = sc.ExecuteNonQuery();
                 return i;
             }

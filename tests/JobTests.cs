@@ -16,7 +16,7 @@ namespace tests
     {
         static JobTests()
         {
-            DBHelp.Sqllianjie = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("JJGZ_SQLPORT") ?? "14330") + ";Initial Catalog=jjgz;User ID=sa;Password=jjgz;Pooling=false";
+            DBHelp.Sqllianjie = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("JJGZ_SQLPORT") ?? "14330") + ";Initial Catalog=jjgz;User ID=sa;Password=jjgz";
             DBHelp.Accesslianjie = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=jjgz.mdb";
         }
 
@@ -156,6 +156,13 @@ namespace tests
             Assert.Equal(new[] { "456" }, Col(sj.GetOperatorsByName(mc), "mm"));
             Assert.Equal(1, sj.deleteczy(bm));
             Assert.Equal(0, sj.chaxunzhanghao(bm));
+            // 每次调用后连接都还回池中（池默认 100 个），连用一百多次也不会等不到连接
+            for (int k = 0; k < 101; k++)
+            {
+                Assert.Equal(0, sj.chaxunzhanghao(bm));
+                Assert.Equal(0, sj.deleteczy(bm));
+                Assert.NotEmpty(Rows(sj.GetOperators()));
+            }
 
             string zt = Bh("状态");
             Assert.Equal(1, sj.UpdateSystemStatus(zt));
@@ -215,7 +222,7 @@ namespace tests
             Gongzi(sj, a, "4", nian + "/05/31 18:00:00");
             Gongzi(sj, b, "2", nian + "/05/15 09:00:00");
             Gongzi(sj, b, "100", nian + "/06/01 09:00:00");
-            Assert.Equal(24m, decimal.Parse(sj.GetTotalWages(d1, d2)));
+            for (int k = 0; k < 101; k++) Assert.Equal(24m, decimal.Parse(sj.GetTotalWages(d1, d2)));
             DataSet hz = sj.GetWageSummaryByEmployee(d1, d2);
             Assert.Equal(new[] { a.ygid + "=21.00", b.ygid + "=3.00" },
                 Rows(hz).Cast<DataRow>().OrderBy(r => (int)r["ygid"]).Select(r => r["ygid"] + "=" + r["gz"]));

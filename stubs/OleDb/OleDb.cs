@@ -2,7 +2,7 @@
 // 这里只有 DAL 调用的成员；SQL 交给 PostgreSQL（Npgsql）执行：
 // 连接字符串 Data Source 的 Access 文件（jjgz.mdb）即同名（去掉扩展名）的 PostgreSQL 数据库，
 // 服务器是 stubs/start 启动的那个（127.0.0.1，端口取环境变量 JJGZ_PGPORT，默认 55432）。
-// Jet 的日期 #…# 改成 '…'，其余原样。每条命令借一个池中连接，读完即还。
+// Jet 的日期 #…# 改成 '…'，其余原样。Open() 从池中借一个连接，Close()/Dispose() 才还。
 using System.Data.Common;
 using System.IO;
 using System.Text;
@@ -10,9 +10,9 @@ using Npgsql;
 
 namespace System.Data.OleDb
 {
-    public class OleDbConnection
+    public class OleDbConnection : IDisposable
     {
-        internal string PgLianjie;
+        NpgsqlConnection pg;
 
         public OleDbConnection(string connectionString)
         {
@@ -24,16 +24,20 @@ namespace System.Data.OleDb
         public void Open()
         {
             DbConnectionStringBuilder access = new DbConnectionStringBuilder { ConnectionString = ConnectionString };
-            PgLianjie = new NpgsqlConnectionStringBuilder
+            string pgLianjie = new NpgsqlConnectionStringBuilder
             {
                 Host = "127.0.0.1",
                 Port = int.Parse(Environment.GetEnvironmentVariable("JJGZ_PGPORT") ?? "55432"),
                 Username = "postgres",
                 Database = Path.GetFileNameWithoutExtension(Convert.ToString(access["Data Source"])),
             }.ConnectionString;
-            using NpgsqlConnection con = new NpgsqlConnection(PgLianjie);
-            con.Open();
+            pg = new NpgsqlConnection(pgLianjie);
+            pg.Open();
         }
+
+        public void Close() => pg?.Dispose();
+
+        public void Dispose() => Close();
 
         /// <summary>
         /// Jet 的日期 #…#（引号外）改成 '…'
@@ -53,45 +57,50 @@ namespace System.Data.OleDb
         internal DataTable Chaxun(string sql)
         {
             DataTable dt = new DataTable("Table");
-            using NpgsqlConnection con = new NpgsqlConnection(PgLianjie);
-            new NpgsqlDataAdapter(Jet(sql), con).Fill(dt);
+            new NpgsqlDataAdapter(Jet(sql), pg).Fill(dt);
             return dt;
         }
 
         internal int Zhixing(string sql)
         {
-            using NpgsqlConnection con = new NpgsqlConnection(PgLianjie);
-            con.Open();
-            using NpgsqlCommand cmd = new NpgsqlCommand(Jet(sql), con);
+            using NpgsqlCommand cmd = new NpgsqlCommand(Jet(sql), pg);
             return cmd.ExecuteNonQuery();
         }
     }
 
     public class OleDbCommand
     {
-        readonly string sql;
-        readonly OleDbConnection con;
+        internal readonly string sql;
 
         public OleDbCommand(string cmdText, OleDbConnection connection)
         {
             sql = cmdText;
-            con = connection;
+            Connection = connection;
         }
 
-        public int ExecuteNonQuery() => con.Zhixing(sql);
+        public OleDbConnection Connection { get; }
 
-        public OleDbDataReader ExecuteReader() => new OleDbDataReader(con.Chaxun(sql));
+        public int ExecuteNonQuery() => Connection.Zhixing(sql);
+
+        public OleDbDataReader ExecuteReader(CommandBehavior behavior)
+        {
+            return new OleDbDataReader(Connection.Chaxun(sql), behavior == CommandBehavior.CloseConnection ? Connection : null);
+        }
     }
 
-    public class OleDbDataReader
+    public class OleDbDataReader : IDisposable
     {
         readonly DataTable dt;
+        readonly OleDbConnection guanbi;
         int hang = -1;
 
-        internal OleDbDataReader(DataTable table)
+        internal OleDbDataReader(DataTable table, OleDbConnection closeConnection)
         {
             dt = table;
+            guanbi = closeConnection;
         }
+
+        public void Dispose() => guanbi?.Close();
 
         public bool Read() => ++hang < dt.Rows.Count;
 
@@ -100,18 +109,16 @@ namespace System.Data.OleDb
 
     public class OleDbDataAdapter
     {
-        readonly string sql;
-        readonly OleDbConnection con;
-
         public OleDbDataAdapter(string selectCommandText, OleDbConnection selectConnection)
         {
-            sql = selectCommandText;
-            con = selectConnection;
+            SelectCommand = new OleDbCommand(selectCommandText, selectConnection);
         }
+
+        public OleDbCommand SelectCommand { get; }
 
         public int Fill(DataSet dataSet)
         {
-            DataTable dt = con.Chaxun(sql);
+            DataTable dt = SelectCommand.Connection.Chaxun(SelectCommand.sql);
             dataSet.Tables.Add(dt);
             return dt.Rows.Count;
         }
