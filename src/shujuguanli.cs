@@ -394,7 +394,7 @@ namespace 计件工资.DAL
             return 0;
         }
         /// <summary>
-        /// 产品名称
+        /// 查询产品名称
         /// </summary>
         public int chaxunchanpinmc(string mc)
         {
@@ -657,9 +657,9 @@ namespace 计件工资.DAL
         /// <summary>
         /// 根据名称查询操作员
         /// </summary>
-        public DataSet GetOperatorsByName(string bm)
+        public DataSet GetOperatorsByName(string mc)
         {
-            string sql=string.Format("select * from caozuoyuan where mc='{0}'", Text(bm));
+            string sql=string.Format("select * from caozuoyuan where mc='{0}'", Text(mc));
             DataSet ds = new DataSet();
             if (DataProvider == "1")
             {
@@ -680,10 +680,10 @@ namespace 计件工资.DAL
         /// <summary>
         /// 添加计件工资
         /// </summary>
-        public int addgongzi(gongz gx)
+        public int addgongzi(gongz gz)
         {
             string sql = "insert into jijiangongzi(cpid,gxid,ygid,sl,dj,je,scrq,lrrq,czyid,bz) values ({0},{1},{2},{3},'{4}','{5}','{6}','{7}',{8},'{9}')";
-            sql = string.Format(sql, Number(gx.cpid), Number(gx.gxid), Number(gx.ygid), Number(gx.sl), Text(gx.dj), Text(gx.je), Text(gx.scrq), Text(gx.lrrq), Number(gx.czyid), Text(gx.bz));
+            sql = string.Format(sql, Number(gz.cpid), Number(gz.gxid), Number(gz.ygid), Number(gz.sl), Text(gz.dj), Text(gz.je), Text(gz.scrq), Text(gz.lrrq), Number(gz.czyid), Text(gz.bz));
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
@@ -953,9 +953,9 @@ namespace 计件工资.DAL
         /// <summary>
         /// 查询产品下有无下级产品
         /// </summary>
-        public int chaxunchanpincp(string cpidid)
+        public int chaxunchanpincp(string cpid)
         {
-            string sql = string.Format("select * from chanpin where jdid={0}", Number(cpidid));
+            string sql = string.Format("select * from chanpin where jdid={0}", Number(cpid));
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
@@ -1001,9 +1001,9 @@ namespace 计件工资.DAL
         /// <summary>
         /// 删除工序
         /// </summary>
-        public int deletegx(string cpid)
+        public int deletegx(string gxid)
         {
-            string sql=string.Format("delete from gongxu where id={0}", Number(cpid));
+            string sql=string.Format("delete from gongxu where id={0}", Number(gxid));
             if (DataProvider == "1")
             {
                 OleDbCommand odc = new OleDbCommand(sql, dh.Open());
@@ -1276,12 +1276,12 @@ namespace 计件工资.DAL
         /// <summary>
         /// 查询计件工资根据工序编码
         /// </summary>
-        public DataSet GetPieceWagesByProcessCode(string sj1, string sj2, string cpbh)
+        public DataSet GetPieceWagesByProcessCode(string sj1, string sj2, string gxbh)
         {
             DataSet ds = new DataSet();
             if (DataProvider == "1")
             {
-                string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{1} 23:59:59# and g.bm='{2}'", DateText(sj1), DateText(sj2), Text(cpbh));
+                string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{1} 23:59:59# and g.bm='{2}'", DateText(sj1), DateText(sj2), Text(gxbh));
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
                 using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
@@ -1289,7 +1289,7 @@ namespace 计件工资.DAL
             }
             else if (DataProvider == "0")
             {
-                string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{1} 23:59:59' and g.bm='{2}'", DateText(sj1), DateText(sj2), Text(cpbh));
+                string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{1} 23:59:59' and g.bm='{2}'", DateText(sj1), DateText(sj2), Text(gxbh));
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
                 using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
@@ -1300,12 +1300,12 @@ namespace 计件工资.DAL
         /// <summary>
         /// 查询计件工资根据员工编码
         /// </summary>
-        public DataSet GetPieceWagesByEmployeeCode(string sj1, string sj2, string cpbh)
+        public DataSet GetPieceWagesByEmployeeCode(string sj1, string sj2, string ygbh)
         {
             DataSet ds = new DataSet();
             if (DataProvider == "1")
             {
-                string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{1} 23:59:59# and y.bm='{2}'", DateText(sj1), DateText(sj2), Text(cpbh));
+                string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>=#{0} 00:00:00# and scrq<=#{1} 23:59:59# and y.bm='{2}'", DateText(sj1), DateText(sj2), Text(ygbh));
                 OleDbDataAdapter oda = new OleDbDataAdapter(sql, dh.Open());
                 using OleDbConnection con = oda.SelectCommand.Connection;
                 oda.Fill(ds);
@@ -1313,7 +1313,7 @@ namespace 计件工资.DAL
             }
             else if (DataProvider == "0")
             {
-                string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{1} 23:59:59' and y.bm='{2}'", DateText(sj1), DateText(sj2), Text(cpbh));
+                string sql = string.Format("select jjgz.id,c.id as cpid,g.id as gxid,y.id as ygid,c.mc as cpmc,g.mc as gxmc,y.xm,sl,jjgz.dj,je,scrq ,lrrq ,cz.mc as czy,jjgz.bz from jijiangongzi as jjgz,chanpin as c,gongxu as g,yuangong as y,caozuoyuan as cz where jjgz.cpid =c.id and jjgz.gxid =g.id and jjgz.ygid =y.id and jjgz.czyid =cz.id and scrq>='{0} 00:00:00' and scrq<='{1} 23:59:59' and y.bm='{2}'", DateText(sj1), DateText(sj2), Text(ygbh));
                 SqlDataAdapter sda = new SqlDataAdapter(sql, DBHelp.Con());
                 using SqlConnection con = sda.SelectCommand.Connection;
                 sda.Fill(ds);
