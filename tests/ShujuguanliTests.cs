@@ -1,4 +1,4 @@
-// 计件工资数据层的测试：每个作业一个测试，两种数据库（"0" SQL Server，"1" Access）各跑一次。
+// 计件工资数据层的测试：每项功能一个测试，两种数据库（"0" SQL Server，"1" Access）各跑一次。
 // 先运行 stubs/start 启动替身。
 using System;
 using System.Data;
@@ -12,9 +12,9 @@ using 计件工资.Model;
 
 namespace tests
 {
-    public class JobTests
+    public class ShujuguanliTests
     {
-        static JobTests()
+        static ShujuguanliTests()
         {
             DBHelp.Sqllianjie = "Data Source=127.0.0.1," + (Environment.GetEnvironmentVariable("JJGZ_SQLPORT") ?? "14330") + ";Initial Catalog=jjgz;User ID=sa;Password=jjgz";
             DBHelp.Accesslianjie = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=jjgz.mdb";
